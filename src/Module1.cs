@@ -1,6 +1,7 @@
 #pragma warning disable 0169, 0414, 1591, 0029, 0169, 0649
 
 using System;
+using std;
 
 internal unsafe partial class Module1 {
     [System.Runtime.CompilerServices.FixedAddressValueType]
@@ -28,10 +29,10 @@ internal unsafe partial class Module1 {
     internal static uint __exit_list_size_app_domain;
 
     [System.Runtime.CompilerServices.FixedAddressValueType]
-    internal static delegate*<void>* __onexitbegin_app_domain;
+    internal static void* __onexitbegin_app_domain;
 
     [System.Runtime.CompilerServices.FixedAddressValueType]
-    internal static delegate*<void>* __onexitend_app_domain;
+    internal static void* __onexitend_app_domain;
 
     [System.Runtime.CompilerServices.FixedAddressValueType]
     internal static void* lockHandle;
@@ -39,162 +40,161 @@ internal unsafe partial class Module1 {
     [System.Runtime.CompilerServices.FixedAddressValueType]
     internal static int lockDepth;
 
+    [System.Runtime.CompilerServices.FixedAddressValueType]
+    internal static bool dv;
+
+    [System.Runtime.CompilerServices.FixedAddressValueType]
+    internal static bool dx;
+
+    [System.Runtime.CompilerServices.FixedAddressValueType]
+    internal static bool eb;
+
+    [System.Runtime.CompilerServices.FixedAddressValueType]
+    internal static int dy;
+
+    [System.Runtime.CompilerServices.FixedAddressValueType]
+    internal static void* ep;
+
+    [System.Runtime.CompilerServices.FixedAddressValueType]
+    internal static void* eq;
+
+    [System.Runtime.CompilerServices.FixedAddressValueType]
+    internal static uint eo;
+
+    [System.Runtime.CompilerServices.FixedAddressValueType]
+    internal static __enative_startup_state __native_startup_state;
+
+    [System.Runtime.CompilerServices.FixedAddressValueType]
+    internal static uint __native_dllmain_reason = uint.MaxValue;
+
+    [System.Runtime.CompilerServices.FixedAddressValueType]
+    internal static uint __native_vcclrit_reason = uint.MaxValue;
+
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.STAThread]
     public static extern uint _wWinMainCRTStartup();
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern std.exception* ConstructException(std.exception* p0, std.exception* p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern ATL.g* AssignString(ATL.g* p0, char* p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern ATL.IAtlStringMgr* AfxGetStringManager();
+    public static ATL.IAtlStringMgr* AfxGetStringManager() { return Mfc.AfxGetStringManager(); }
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern ATL.aa* ConstructSimpleString(ATL.aa* p0, ATL.IAtlStringMgr* p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern void DestroySimpleString(ATL.aa* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern void FinalizeString(ATL.g* p0);
+    public static void FinalizeString(ATL.g* p0) { Mfc.FinalizeString(p0); }
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern void ReleaseMemory(void* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern void delete(void* p0);
+    public static void delete(void* p0) { Crt.delete(p0); }
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern void DestroyException(std.exception* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern std.f* ConstructStdError(std.f* p0, std.f* p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern void DestroyStdError(std.f* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern ATL.g* ConstructString(ATL.g* p0, sbyte* p1, ATL.IAtlStringMgr* p2);
+    public static ATL.g* ConstructString(ATL.g* p0, sbyte* p1, ATL.IAtlStringMgr* p2) { return Mfc.ConstructString(p0, p1, p2); }
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern ATL.IAtlStringMgr* GetStringManager(ATL.g* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern int CompareString(ATL.g* p0, char* p1);
+    public static int CompareString(ATL.g* p0, char* p1) { return Mfc.CompareString(p0, p1); }
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern std.f* ConstructStdError(std.f* p0, sbyte* p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern void _invalid_parameter_noinfo();
+    public static void _invalid_parameter_noinfo() { Crt._invalid_parameter_noinfo(); }
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern void* @new(uint p0);
+    public static void* @new(uint p0) { return Crt.@new(p0); }
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern ATL.g* ConstructString(ATL.g* p0, ATL.g* p1);
+    public static ATL.g* ConstructString(ATL.g* p0, ATL.g* p1) { return Mfc.ConstructString(p0, p1); }
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern ATL.g* AssignString(ATL.g* p0, ATL.g* p1);
+    public static ATL.g* AssignString(ATL.g* p0, ATL.g* p1) { return Mfc.AssignString(p0, p1); }
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern char* GetStringBuffer(ATL.aa* p0);
+    public static char* GetStringBuffer(ATL.aa* p0) { return Mfc.GetStringBuffer(p0); }
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern void _CxxThrowException(void* p0, _s__ThrowInfo* p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern void __CxxUnregisterExceptionObject(void* p0, int p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern int __CxxQueryExceptionSize();
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern int __CxxDetectRethrow(void* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern int __CxxRegisterExceptionObject(void* p0, void* p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern int __CxxExceptionFilter(void* p0, void* p1, int p2, void* p3);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern std.exception* ConstructException(std.exception* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern std.exception* ConstructException(std.exception* p0, sbyte** p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern int memmove_s(void* p0, uint p1, void* p2, uint p3);
+    public static int memmove_s(void* p0, uint p1, void* p2, uint p3) { return Crt.memmove_s(p0, p1, p2, p3); }
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern void AfxThrowOleException(int p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern void AfxThrowMemoryException();
@@ -203,25 +203,22 @@ internal unsafe partial class Module1 {
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern int InternalDllMain(HINSTANCE__* p0, uint p1, void* p2);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern int AfxIsModuleDll();
+    public static int AfxIsModuleDll() { return Mfc.AfxIsModuleDll(); }
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern HINSTANCE__* AfxGetInstanceHandleHelper();
+    public static HINSTANCE__* AfxGetInstanceHandleHelper() { return Mfc.AfxGetInstanceHandleHelper(); }
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern int RawDllMain(HINSTANCE__* p0, uint p1, void* p2);
+    public static int RawDllMain(HINSTANCE__* p0, uint p1, void* p2) { return Mfc.RawDllMain(p0, p1, p2); }
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern void* _getFiberPtrId();
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern void _amsg_exit(int p0);
@@ -230,62 +227,50 @@ internal unsafe partial class Module1 {
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern void __security_init_cookie();
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern void Sleep(uint p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern void ThrowModuleLoadException(string p0, System.Exception p1);
+    public static void ThrowModuleLoadException(string p0, System.Exception p1) { CrtImplementationDetails.ThrowModuleLoadException(p0, p1); }
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern void ThrowModuleLoadException(string p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern void ReportLoadFailure();
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern void ThrowNestedLoadException(System.Exception p0, System.Exception p1);
+    public static void ThrowNestedLoadException(System.Exception p0, System.Exception p1) { CrtImplementationDetails.ThrowNestedLoadException(p0, p1); }
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern void RegisterModuleUninitializer(System.EventHandler p0);
+    public static void RegisterModuleUninitializer(System.EventHandler p0) { CrtImplementationDetails.RegisterModuleUninitializer(p0); }
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern void _cexit();
+    public static void _cexit() { Crt._cexit(); }
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern int __FrameUnwindFilter(_EXCEPTION_POINTERS* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern void terminate();
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern void* _encode_pointer(void* p0);
+    public static void* _encode_pointer(void* p0) { return Crt._encode_pointer(p0); }
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern void* _decode_pointer(void* p0);
+    public static void* _decode_pointer(void* p0) { return Crt._decode_pointer(p0); }
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern void* _encoded_null();
@@ -1787,5 +1772,263 @@ internal unsafe partial class Module1 {
     internal static delegate*<void*> ResolveMethodPointer(delegate*<void*> methodToken) {
         System.IntPtr functionPointer = CurrentModuleHandle().ResolveMethodHandle((int)(void*)methodToken).GetFunctionPointer();
         return (delegate*<void*>)functionPointer.ToPointer();
+    }
+
+    [System.STAThread]
+    internal static int Main() {
+        b.LanguageSupport languageSupport;
+        InitLanguageSupport(&languageSupport);
+        try {
+            InitializeModule(&languageSupport);
+        }
+        finally {
+            DestroyLanguageSupport(&languageSupport);
+        }
+        return 0;
+    }
+
+    [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+    internal static bool pd() {
+        return System.AppDomain.CurrentDomain.IsDefaultAppDomain();
+    }
+
+    [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+    internal static bool pe() {
+        return CanRunManagedCode();
+    }
+
+    internal static void pg() {
+        KeepAliveCallback(null);
+    }
+
+    internal static void px() {
+        NativeExitCallback(null);
+    }
+
+    /// <summary>
+    /// Native start-up runs once per process, before the per-domain initialisers that run on every
+    /// load; each stage sets the failure message of i before it runs.
+    /// </summary>
+    internal static void pu(b.LanguageSupport* i) {
+        if (ShouldInitialize()) {
+            InitializeDefaultAppDomain(i);
+            __native_startup_state = (__enative_startup_state)1;
+            _initatexit_m();
+            RunRawDllMainAttach();
+            __native_startup_state = (__enative_startup_state)2;
+            dv = true;
+            dx = true;
+            eb = true;
+        }
+        ResetExitHook();
+        ResetExitInProgress();
+        ResetModuleLoaded();
+        ResetRegistrationProgress();
+        ResetUnloadProgress();
+        ResetShutdownProgress();
+        ResetStartupProgress();
+        _initatexit_app_domain();
+        RegisterUnloadEvents(i);
+        exitHookRegistered = 1;
+    }
+
+    /// <summary>
+    /// Appends f, encoded, to the process exit list: 0, or -1 when the list does not exist or its
+    /// eo * 4 bytes hold no further entry.
+    /// </summary>
+    internal static int _atexit_m(delegate*<void> f) {
+        int result = -1;
+        EnterLock();
+        void** end = (void**)_decode_pointer(eq);
+        if (eo != 0 && (nint)(end + 1) <= (nint)_decode_pointer(ep) + eo * 4) {
+            *end = _encode_pointer(f);
+            eq = _encode_pointer(end + 1);
+            result = 0;
+        }
+        ExitLock();
+        return result;
+    }
+
+    internal static void _exit_callback() {
+        RunExitList(ref eo, ep, eq);
+    }
+
+    internal static void _app_exit_callback() {
+        RunExitList(ref __exit_list_size_app_domain, __onexitbegin_app_domain, __onexitend_app_domain);
+    }
+
+    /// <summary>
+    /// When the list exists, calls its entries from the last to the first, frees it, sets its size
+    /// to 0 and releases the lock that its _initatexit call took.
+    /// </summary>
+    internal static void RunExitList(ref uint size, void* begin, void* end) {
+        if (size != 0) {
+            void** first = (void**)_decode_pointer(begin);
+            for (void** entry = (void**)_decode_pointer(end); entry != first;) {
+                entry--;
+                ((delegate*<void>)_decode_pointer(*entry))();
+            }
+            System.Runtime.InteropServices.Marshal.FreeHGlobal((System.IntPtr)first);
+            size = 0;
+            ReleaseLock();
+        }
+    }
+
+    internal static object qm() {
+        System.ValueType handle = GetLockHandle();
+        return handle == null ? null : ((System.Runtime.InteropServices.GCHandle)handle).Target;
+    }
+
+    internal static void ql(object value) {
+        lockHandle = System.Runtime.InteropServices.GCHandle.ToIntPtr(System.Runtime.InteropServices.GCHandle.Alloc(value)).ToPointer();
+    }
+
+    internal static void qn() {
+        ((System.Runtime.InteropServices.GCHandle)GetLockHandle()).Free();
+        lockHandle = null;
+    }
+
+    internal static System.Text.RegularExpressions.Regex NewRegex(char* s) {
+        return new System.Text.RegularExpressions.Regex(new string(s));
+    }
+
+    internal static System.Text.RegularExpressions.Regex im(char* s, int opt) {
+        return new System.Text.RegularExpressions.Regex(new string(s), (System.Text.RegularExpressions.RegexOptions)opt);
+    }
+
+    internal static PointerAssigner* ko(PointerAssigner* destination, PointerAssigner* source) {
+        *destination = *source;
+        return destination;
+    }
+
+    internal static PointerMover* la(PointerMover* destination, PointerMover* source) {
+        *destination = *source;
+        return destination;
+    }
+
+    internal static ATL.g* mh(uint _Count, int __unnamed001) {
+        return (ATL.g*)@new(_Count * 4);
+    }
+
+    internal static int* mj(uint _Count, int __unnamed001) {
+        return (int*)@new(_Count * 4);
+    }
+
+    internal static std._Aux_cont* ms(uint _Count, int __unnamed001) {
+        return (std._Aux_cont*)@new(_Count * 4);
+    }
+
+    internal static void km() {
+        throw new System.ArgumentException("vector<T> too long");
+    }
+
+    internal static void ky() {
+        throw new System.ArgumentException("vector<T> too long");
+    }
+
+    internal static void mg(ATL.g* _First, uint _Count, ATL.g* _Val, PointerAssigner* _Al) {
+        while (_Count > 0) {
+            _Count--;
+            ConstructStringAt(_Al, _First, _Val);
+            _First = (ATL.g*)((nint)_First + 4);
+        }
+    }
+
+    internal static void oc(ATL.g* _Ptr, ATL.g* _Val) {
+        ConstructString((ATL.g*)@new(4u, (void*)_Ptr), _Val);
+    }
+
+    /// <summary>
+    /// Copy-constructs [_First, _Last) at _Dest and returns the end of the new strings.
+    /// </summary>
+    internal static ATL.g* of(ATL.g* _First, ATL.g* _Last, ATL.g* _Dest, PointerAssigner* _Al) {
+        while (_First != _Last) {
+            ConstructStringAt(_Al, _Dest, _First);
+            _First = (ATL.g*)((nint)_First + 4);
+            _Dest = (ATL.g*)((nint)_Dest + 4);
+        }
+        return _Dest;
+    }
+
+    internal static void mi(int* _First, uint _Count, int* _Val, PointerMover* _Al) {
+        FillInts(_First, _Count, _Val, _Al, IntPointerCategory(&_First, &_First), default(std._Range_checked_iterator_tag));
+    }
+
+    internal static void nz(int* _First, uint _Count, int* _Val) {
+        FillIntCount(_First, _Count, _Val, default(std._Range_checked_iterator_tag));
+    }
+
+    internal static int* oi(int* _First, int* _Last, int* _Dest, PointerMover* _Al) {
+        return CopyIntsForward(_First, _Last, _Dest, _Al, IntPointerCategory(&_First, &_Dest), default(std._Range_checked_iterator_tag));
+    }
+
+    internal static void jw(ATL.g* _First, ATL.g* _Last, PointerAssigner* _Al) {
+        DestroyStrings(_First, _Last, _Al, StringPointerCategory(&_First, &_First));
+    }
+
+    internal static void jx(int* _First, int* _Last, PointerMover* _Al) {
+        DestroyInts(_First, _Last, _Al, IntPointerCategory(&_First, &_First));
+    }
+
+    internal static ATL.g* mu(std.ac _First, std.ac _Last, ATL.g* _Dest, PointerAssigner* _Al) {
+        return UninitCopyStrings(CheckedStringConstBase(&_First), CheckedStringConstBase(&_Last), _Dest, _Al, StringMoveCategory(&_Dest), default(std._Range_checked_iterator_tag));
+    }
+
+    internal static ATL.g* mv(std.ad _First, std.ad _Last, ATL.g* _Dest, PointerAssigner* _Al) {
+        return UninitCopyStrings(CheckedStringBase(&_First), CheckedStringBase(&_Last), _Dest, _Al, StringMoveCategory(&_Dest), default(std._Range_checked_iterator_tag));
+    }
+
+    internal static int* mw(std.ae _First, std.ae _Last, int* _Dest, PointerMover* _Al) {
+        return UninitCopyInts(CheckedIntConstBase(&_First), CheckedIntConstBase(&_Last), _Dest, _Al, IntMoveCategory(&_Dest), default(std._Range_checked_iterator_tag));
+    }
+
+    internal static int* mx(std.af _First, std.af _Last, int* _Dest, PointerMover* _Al) {
+        return UninitCopyInts(CheckedIntBase(&_First), CheckedIntBase(&_Last), _Dest, _Al, IntMoveCategory(&_Dest), default(std._Range_checked_iterator_tag));
+    }
+
+    internal static ATL.g* na(ATL.g* _First, ATL.g* _Last, ATL.g* _Dest, PointerAssigner* _Al) {
+        return UninitCopyStrings(UncheckedStringBase(&_First), UncheckedStringBase(&_Last), _Dest, _Al, StringMoveCategory(&_Dest), default(std._Range_checked_iterator_tag));
+    }
+
+    internal static int* ng(int* _First, int* _Last, int* _Dest, PointerMover* _Al) {
+        return UninitCopyInts(UncheckedIntBase(&_First), UncheckedIntBase(&_Last), _Dest, _Al, IntMoveCategory(&_Dest), default(std._Range_checked_iterator_tag));
+    }
+
+    /// <summary>
+    /// The container that the iterator belongs to: the owner of the _Aux_cont whose address the
+    /// iterator holds.
+    /// </summary>
+    internal static std._Container_base_aux* ge(std._Iterator_base_aux* i) {
+        return GetAuxContainerOwner((std._Aux_cont*)*(int*)i);
+    }
+
+    internal static void jm(std.ak* i) {
+        DeallocateAuxContainers((std.an*)((nint)i + 4), (std._Aux_cont*)*(int*)i, 1u);
+        *(int*)i = 0;
+    }
+
+    internal static void jo(std.al* i) {
+        DeallocateAuxContainers((std.an*)((nint)i + 4), (std._Aux_cont*)*(int*)i, 1u);
+        *(int*)i = 0;
+    }
+
+    /// <summary>
+    /// Constructs an empty vector whose _Aux_cont, at +0, names the vector as its owner; the vector
+    /// must lie in memory from @new, since its address goes into a 32-bit slot.
+    /// </summary>
+    internal static std.ag* InitStringVector(std.ag* i) {
+        *(int*)i = (int)InitAuxContainer(AllocateAuxContainers((std.an*)((nint)i + 4), 1u), (std._Container_base_aux*)i);
+        *(int*)((nint)i + 12) = 0;
+        *(int*)((nint)i + 16) = 0;
+        *(int*)((nint)i + 20) = 0;
+        return i;
+    }
+
+    internal static std.ah* InitIntVector(std.ah* i) {
+        *(int*)i = (int)InitAuxContainer(AllocateAuxContainers((std.an*)((nint)i + 4), 1u), (std._Container_base_aux*)i);
+        *(int*)((nint)i + 12) = 0;
+        *(int*)((nint)i + 16) = 0;
+        *(int*)((nint)i + 20) = 0;
+        return i;
     }
 }
