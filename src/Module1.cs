@@ -1807,7 +1807,7 @@ internal unsafe partial class Module1 {
 
     /// <summary>
     /// Native start-up runs once per process, before the per-domain initialisers that run on every
-    /// load; each stage sets the failure message of i before it runs.
+    /// load.
     /// </summary>
     internal static void pu(b.LanguageSupport* i) {
         if (ShouldInitialize()) {
