@@ -20,12 +20,13 @@ internal static unsafe class Crt
 
     /// <summary>
     /// Maps a block of at least size bytes at the first free place from the last one on, wrapping
-    /// round to the low bound; the block's first 8 bytes keep its mapped length.
+    /// round to the low bound; the block's first 8 bytes keep its mapped length. A block that finds
+    /// no place in the range, or is longer than it, throws OutOfMemoryException.
     /// </summary>
     public static void* @new(uint size)
     {
-        long length = (size + 8 + Page - 1) / Page * Page;
-        for (long tried = 0; tried < High - Low; tried += Page) {
+        long length = ((long)size + 8 + Page - 1) / Page * Page;
+        for (long tried = 0; tried <= High - Low - length; tried += Page) {
             if (next + length > High) {
                 next = Low;
             }

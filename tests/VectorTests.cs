@@ -146,5 +146,6 @@ public unsafe class VectorTests
         Assert.False(Module1.StringVectorBuy(strings, 0));
         Assert.Throws<ArgumentException>(() => Module1.StringVectorBuy(strings, 0x40000000));
         Assert.Throws<ArgumentException>(() => Module1.IntVectorBuy(ints, 0x40000000));
+        Assert.Throws<OutOfMemoryException>(() => Module1.StringVectorBuy(strings, 0x3FFFFFFF));
     }
 }
