@@ -41,25 +41,25 @@ internal unsafe partial class Module1 {
     internal static int lockDepth;
 
     [System.Runtime.CompilerServices.FixedAddressValueType]
-    internal static bool dv;
+    internal static bool defaultDomainStarted;
 
     [System.Runtime.CompilerServices.FixedAddressValueType]
-    internal static bool dx;
+    internal static bool nativeStarted;
 
     [System.Runtime.CompilerServices.FixedAddressValueType]
-    internal static bool eb;
+    internal static bool startedCrt;
 
     [System.Runtime.CompilerServices.FixedAddressValueType]
-    internal static int dy;
+    internal static int loadCount;
 
     [System.Runtime.CompilerServices.FixedAddressValueType]
-    internal static void* ep;
+    internal static void* __onexitbegin_m;
 
     [System.Runtime.CompilerServices.FixedAddressValueType]
-    internal static void* eq;
+    internal static void* __onexitend_m;
 
     [System.Runtime.CompilerServices.FixedAddressValueType]
-    internal static uint eo;
+    internal static uint __exit_list_size;
 
     [System.Runtime.CompilerServices.FixedAddressValueType]
     internal static __enative_startup_state __native_startup_state;
@@ -691,7 +691,7 @@ internal unsafe partial class Module1 {
     /// Same as InitRegex but forwards an options value; opt is passed on unchanged as an int.
     /// </summary>
     internal static CMRegex* InitRegexWithOptions(CMRegex* i, char* s, int opt) {
-        InitObject((CMObject*)i, (object)im(s, opt));
+        InitObject((CMObject*)i, (object)NewRegexWithOptions(s, opt));
         return i;
     }
 
@@ -735,11 +735,11 @@ internal unsafe partial class Module1 {
     }
 
     internal static void DestroyStringVector(std.ai* i) {
-        jm((std.ak*)i);
+        ReleaseStringAuxContainer((std.ak*)i);
     }
 
     internal static void DestroyIntVector(std.aj* i) {
-        jo((std.al*)i);
+        ReleaseIntAuxContainer((std.al*)i);
     }
 
     /// <summary>
@@ -787,7 +787,7 @@ internal unsafe partial class Module1 {
     /// Runs destructors on each string in [_First, _Last) without freeing the storage.
     /// </summary>
     internal static void DestroyStringRange(std.ag* i, ATL.g* _First, ATL.g* _Last) {
-        jw(_First, _Last, (PointerAssigner*)((nint)i + 8));
+        DestroyStringElements(_First, _Last, (PointerAssigner*)((nint)i + 8));
     }
 
     /// <summary>
@@ -802,10 +802,10 @@ internal unsafe partial class Module1 {
     }
 
     /// <summary>
-    /// The int range is handed to jx; DestroyInts for this element tag does nothing.
+    /// The int range is handed to DestroyIntElements; DestroyInts for this element tag does nothing.
     /// </summary>
     internal static void DestroyIntRange(std.ah* i, int* _First, int* _Last) {
-        jx(_First, _Last, (PointerMover*)((nint)i + 8));
+        DestroyIntElements(_First, _Last, (PointerMover*)((nint)i + 8));
     }
 
     internal static void DeallocateInts(PointerMover* i, int* _Ptr, uint __unnamed001) {
@@ -867,17 +867,17 @@ internal unsafe partial class Module1 {
             result = false;
         }
         else {
-            // A request above the maximum calls km and never allocates here.
+            // A request above the maximum calls ThrowStringVectorTooLong and never allocates here.
             if (StringVectorMaxSize(i) < _Capacity) {
-                km();
+                ThrowStringVectorTooLong();
             }
             else {
                 *(int*)((nint)i + 12) = (int)AllocateStrings((PointerAssigner*)((nint)i + 8), _Capacity);
                 *(int*)((nint)i + 16) = *(int*)((nint)i + 12);
                 *(int*)((nint)i + 20) = *(int*)((nint)i + 12) + (int)_Capacity * 4;
             }
-            // Also reached after km returns, so true does not by itself prove storage was
-            // allocated.
+            // Also reached after ThrowStringVectorTooLong returns, so true does not by itself prove
+            // storage was allocated.
             result = true;
         }
         return result;
@@ -888,7 +888,7 @@ internal unsafe partial class Module1 {
     /// them: 3 slots at 0x4000 returns 0x400C.
     /// </summary>
     internal static ATL.g* StringVectorFill(std.ag* i, ATL.g* _Ptr, uint _Count, ATL.g* _Val) {
-        mg(_Ptr, _Count, _Val, (PointerAssigner*)((nint)i + 8));
+        ConstructStrings(_Ptr, _Count, _Val, (PointerAssigner*)((nint)i + 8));
         return (ATL.g*)((nint)_Ptr + (int)(_Count * 4u));
     }
 
@@ -902,7 +902,7 @@ internal unsafe partial class Module1 {
     }
 
     internal static ATL.g* AllocateStrings(PointerAssigner* i, uint _Count) {
-        return mh(_Count, 0);
+        return AllocateStringStorage(_Count, 0);
     }
 
     internal static uint IntVectorCapacity(std.ah* i) {
@@ -939,7 +939,7 @@ internal unsafe partial class Module1 {
 
     /// <summary>
     /// Same rule as StringVectorBuy: the pointers are cleared first, zero capacity returns false,
-    /// over-maximum calls ky.
+    /// over-maximum calls ThrowIntVectorTooLong.
     /// </summary>
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static bool IntVectorBuy(std.ah* i, uint _Capacity) {
@@ -952,7 +952,7 @@ internal unsafe partial class Module1 {
         }
         else {
             if (IntVectorMaxSize(i) < _Capacity) {
-                ky();
+                ThrowIntVectorTooLong();
             }
             else {
                 *(int*)((nint)i + 12) = (int)AllocateInts((PointerMover*)((nint)i + 8), _Capacity);
@@ -965,7 +965,7 @@ internal unsafe partial class Module1 {
     }
 
     internal static int* IntVectorFill(std.ah* i, int* _Ptr, uint _Count, int* _Val) {
-        mi(_Ptr, _Count, _Val, (PointerMover*)((nint)i + 8));
+        UninitFillInts(_Ptr, _Count, _Val, (PointerMover*)((nint)i + 8));
         return (int*)((nint)_Ptr + (int)(_Count * 4u));
     }
 
@@ -979,7 +979,7 @@ internal unsafe partial class Module1 {
     }
 
     internal static int* AllocateInts(PointerMover* i, uint _Count) {
-        return mj(_Count, 0);
+        return AllocateIntStorage(_Count, 0);
     }
 
     /// <summary>
@@ -1083,7 +1083,7 @@ internal unsafe partial class Module1 {
     }
 
     internal static std._Aux_cont* AllocateAuxContainers(std.an* i, uint _Count) {
-        return ms(_Count, 0);
+        return AllocateAuxStorage(_Count, 0);
     }
 
     internal static std.ad* AdvanceStringIterator(std.ad* i, int _Off) {
@@ -1106,7 +1106,7 @@ internal unsafe partial class Module1 {
         }
         // The bound check uses unsigned 32-bit arithmetic on pointer values, matching the 32-bit
         // slot layout.
-        if ((uint)(*(int*)((nint)i + 4) + _Off * 4) > (uint)(*(int*)((nint)ge((std._Iterator_base_aux*)i) + 16)) || (uint)(*(int*)((nint)i + 4) + _Off * 4) < (uint)(*(int*)((nint)ge((std._Iterator_base_aux*)i) + 12))) {
+        if ((uint)(*(int*)((nint)i + 4) + _Off * 4) > (uint)(*(int*)((nint)GetIteratorContainer((std._Iterator_base_aux*)i) + 16)) || (uint)(*(int*)((nint)i + 4) + _Off * 4) < (uint)(*(int*)((nint)GetIteratorContainer((std._Iterator_base_aux*)i) + 12))) {
             _invalid_parameter_noinfo();
         }
         *(int*)((nint)i + 4) = *(int*)((nint)i + 4) + _Off * 4;
@@ -1117,7 +1117,7 @@ internal unsafe partial class Module1 {
         if (!HasContainer((std._Iterator_base_aux*)i)) {
             _invalid_parameter_noinfo();
         }
-        if ((uint)(*(int*)((nint)i + 4) + _Off * 4) > (uint)(*(int*)((nint)ge((std._Iterator_base_aux*)i) + 16)) || (uint)(*(int*)((nint)i + 4) + _Off * 4) < (uint)(*(int*)((nint)ge((std._Iterator_base_aux*)i) + 12))) {
+        if ((uint)(*(int*)((nint)i + 4) + _Off * 4) > (uint)(*(int*)((nint)GetIteratorContainer((std._Iterator_base_aux*)i) + 16)) || (uint)(*(int*)((nint)i + 4) + _Off * 4) < (uint)(*(int*)((nint)GetIteratorContainer((std._Iterator_base_aux*)i) + 12))) {
             _invalid_parameter_noinfo();
         }
         *(int*)((nint)i + 4) = *(int*)((nint)i + 4) + _Off * 4;
@@ -1148,23 +1148,23 @@ internal unsafe partial class Module1 {
     }
 
     internal static ATL.g* CopyStringConstRange(std.ag* i, std.ac _First, std.ac _Last, ATL.g* _Ptr) {
-        return mu(_First, _Last, _Ptr, (PointerAssigner*)((nint)i + 8));
+        return UninitMoveStringConstRange(_First, _Last, _Ptr, (PointerAssigner*)((nint)i + 8));
     }
 
     internal static ATL.g* CopyStringRange(std.ag* i, std.ad _First, std.ad _Last, ATL.g* _Ptr) {
-        return mv(_First, _Last, _Ptr, (PointerAssigner*)((nint)i + 8));
+        return UninitMoveStringRange(_First, _Last, _Ptr, (PointerAssigner*)((nint)i + 8));
     }
 
     internal static int* CopyIntConstRange(std.ah* i, std.ae _First, std.ae _Last, int* _Ptr) {
-        return mw(_First, _Last, _Ptr, (PointerMover*)((nint)i + 8));
+        return UninitMoveIntConstRange(_First, _Last, _Ptr, (PointerMover*)((nint)i + 8));
     }
 
     internal static int* CopyIntRange(std.ah* i, std.af _First, std.af _Last, int* _Ptr) {
-        return mx(_First, _Last, _Ptr, (PointerMover*)((nint)i + 8));
+        return UninitMoveIntRange(_First, _Last, _Ptr, (PointerMover*)((nint)i + 8));
     }
 
     internal static ATL.g* MoveStrings(std.ag* i, ATL.g* _First, ATL.g* _Last, ATL.g* _Ptr) {
-        return na(_First, _Last, _Ptr, (PointerAssigner*)((nint)i + 8));
+        return UninitMoveStrings(_First, _Last, _Ptr, (PointerAssigner*)((nint)i + 8));
     }
 
     internal static std.an* InitAuxAllocatorFromStrings(std.an* i, PointerAssigner* m) {
@@ -1172,7 +1172,7 @@ internal unsafe partial class Module1 {
     }
 
     internal static int* MoveInts(std.ah* i, int* _First, int* _Last, int* _Ptr) {
-        return ng(_First, _Last, _Ptr, (PointerMover*)((nint)i + 8));
+        return UninitMoveInts(_First, _Last, _Ptr, (PointerMover*)((nint)i + 8));
     }
 
     internal static std.an* InitAuxAllocatorFromInts(std.an* i, PointerMover* m) {
@@ -1184,10 +1184,10 @@ internal unsafe partial class Module1 {
     }
 
     /// <summary>
-    /// Forwards to nz; the allocator and tag arguments only pick this overload.
+    /// Forwards to UncheckedFillInts; the allocator and tag arguments only pick this overload.
     /// </summary>
     internal static void FillInts(int* _First, uint _Count, int* _Val, PointerMover* __unnamed003, std._Scalar_ptr_iterator_tag __unnamed004, std._Range_checked_iterator_tag __unnamed005) {
-        nz(_First, _Count, _Val);
+        UncheckedFillInts(_First, _Count, _Val);
     }
 
     internal static ATL.g* UncheckedStringBase(ATL.g** _It) {
@@ -1250,7 +1250,7 @@ internal unsafe partial class Module1 {
     }
 
     internal static void ConstructStringAt(PointerAssigner* i, ATL.g* _Ptr, ATL.g* _Val) {
-        oc(_Ptr, _Val);
+        ConstructStringInPlace(_Ptr, _Val);
     }
 
     internal static ATL.g* CheckedStringConstBase(std.ac* _It) {
@@ -1267,7 +1267,7 @@ internal unsafe partial class Module1 {
     }
 
     internal static ATL.g* UninitCopyStrings(ATL.g* _First, ATL.g* _Last, ATL.g* _Dest, PointerAssigner* _Al, std._Undefined_move_tag __unnamed004, std._Range_checked_iterator_tag __unnamed005) {
-        return of(_First, _Last, _Dest, _Al);
+        return CopyConstructStrings(_First, _Last, _Dest, _Al);
     }
 
     internal static int* CheckedIntConstBase(std.ae* _It) {
@@ -1299,7 +1299,7 @@ internal unsafe partial class Module1 {
     }
 
     internal static int* UninitCopyInts(int* _First, int* _Last, int* _Dest, PointerMover* _Al, std._Undefined_move_tag __unnamed004, std._Range_checked_iterator_tag __unnamed005) {
-        return oi(_First, _Last, _Dest, _Al);
+        return CopyConstructInts(_First, _Last, _Dest, _Al);
     }
 
     internal static ATL.g* UncheckedStringBase(ATL.g** _It, std._Unchanged_checked_iterator_base_type_tag __unnamed001) {
@@ -1477,7 +1477,7 @@ internal unsafe partial class Module1 {
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static bool ShouldInitialize() {
-        return (byte)((pd() && !dv || pe() && !dx && (int)__native_startup_state == 0) ? 1u : 0u) != 0;
+        return (byte)((IsDefaultDomain() && !defaultDomainStarted || ManagedCodeMayRun() && !nativeStarted && (int)__native_startup_state == 0) ? 1u : 0u) != 0;
     }
 
     internal static void ResetExitHook() {
@@ -1510,7 +1510,7 @@ internal unsafe partial class Module1 {
 
     internal static void InitializeDefaultAppDomain(b.LanguageSupport* i) {
         SetSlotMessage((NativeHandleSlot*)i, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
-        pg();
+        RunDefaultDomainCallback();
     }
 
     [System.Diagnostics.DebuggerStepThrough]
@@ -1524,18 +1524,18 @@ internal unsafe partial class Module1 {
     }
 
     /// <summary>
-    /// Clears the startup state only when eb is set, after _cexit, so a later start sees state 0;
-    /// dx is cleared in every case.
+    /// Clears the startup state only when startedCrt is set, after _cexit, so a later start sees
+    /// state 0; nativeStarted is cleared in every case.
     /// </summary>
     internal static int NativeExitCallback(void* cookie) {
         _exit_callback();
-        dv = false;
-        if (eb) {
+        defaultDomainStarted = false;
+        if (startedCrt) {
             _cexit();
             __native_startup_state = (__enative_startup_state)0;
-            eb = false;
+            startedCrt = false;
         }
-        dx = false;
+        nativeStarted = false;
         return 0;
     }
 
@@ -1547,28 +1547,28 @@ internal unsafe partial class Module1 {
     [System.Runtime.ConstrainedExecution.PrePrepareMethod]
     internal static void OnDomainUnload(object source, System.EventArgs arguments) {
         if (exitHookRegistered != 0 && System.Threading.Interlocked.Exchange(ref exitInProgress, 1) == 0) {
-            // Only the caller that brings dy to zero runs px, so the final teardown happens once
-            // even with several loads.
-            bool flag = System.Threading.Interlocked.Decrement(ref dy) == 0;
+            // Only the caller that brings loadCount to zero runs RunNativeExitCallback, so the final
+            // teardown happens once even with several loads.
+            bool flag = System.Threading.Interlocked.Decrement(ref loadCount) == 0;
             _app_exit_callback();
             if (flag) {
-                px();
+                RunNativeExitCallback();
             }
         }
     }
 
     /// <summary>
-    /// Undoes the dy increment made by InitializeModule and runs the exit callback; a failure here
-    /// is wrapped together with the original exception.
+    /// Undoes the loadCount increment made by InitializeModule and runs the exit callback; a failure
+    /// here is wrapped together with the original exception.
     /// </summary>
     [System.Runtime.ConstrainedExecution.ReliabilityContract(System.Runtime.ConstrainedExecution.Consistency.WillNotCorruptState, System.Runtime.ConstrainedExecution.Cer.Success)]
     [System.Diagnostics.DebuggerStepThrough]
     internal static void CleanupAfterFailure(b.LanguageSupport* i, System.Exception innerException) {
         try {
-            bool flag = System.Threading.Interlocked.Decrement(ref dy) == 0;
+            bool flag = System.Threading.Interlocked.Decrement(ref loadCount) == 0;
             RunAppExitCallback();
             if (flag) {
-                px();
+                RunNativeExitCallback();
             }
         }
         catch (System.Exception ex) {
@@ -1579,8 +1579,8 @@ internal unsafe partial class Module1 {
     [System.Runtime.ConstrainedExecution.ReliabilityContract(System.Runtime.ConstrainedExecution.Consistency.WillNotCorruptState, System.Runtime.ConstrainedExecution.Cer.Success)]
     [System.Diagnostics.DebuggerStepThrough]
     internal static void InitializeModule(b.LanguageSupport* i) {
-        // flag records whether dy was incremented, so cleanup after a failure decrements only what
-        // was actually added.
+        // flag records whether loadCount was incremented, so cleanup after a failure decrements only
+        // what was actually added.
         bool flag = false;
         System.Runtime.CompilerServices.RuntimeHelpers.PrepareConstrainedRegions();
         try {
@@ -1591,10 +1591,10 @@ internal unsafe partial class Module1 {
             try {
             }
             finally {
-                System.Threading.Interlocked.Increment(ref dy);
+                System.Threading.Interlocked.Increment(ref loadCount);
                 flag = true;
             }
-            pu(i);
+            RunInitializers(i);
         }
         catch (System.Exception ex) {
             if (flag) {
@@ -1666,7 +1666,7 @@ internal unsafe partial class Module1 {
     [System.Diagnostics.DebuggerStepThrough]
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static bool IsLockInitialized() {
-        return (byte)((qm() != null) ? 1u : 0u) != 0;
+        return (byte)((GetLockObject() != null) ? 1u : 0u) != 0;
     }
 
     /// <summary>
@@ -1677,7 +1677,7 @@ internal unsafe partial class Module1 {
         if (!IsLockInitialized()) {
             object value = new object();
             lockHandle = null;
-            ql(value);
+            SetLockObject(value);
             lockDepth = 0;
         }
         // Every InitLock or EnsureLock call must be matched by ReleaseLock, which frees the lock
@@ -1690,7 +1690,7 @@ internal unsafe partial class Module1 {
     internal static bool EnterLock() {
         bool result = false;
         if (IsLockInitialized()) {
-            System.Threading.Monitor.Enter(qm());
+            System.Threading.Monitor.Enter(GetLockObject());
             result = true;
         }
         return result;
@@ -1701,7 +1701,7 @@ internal unsafe partial class Module1 {
     internal static bool ExitLock() {
         bool result = false;
         if (IsLockInitialized()) {
-            System.Threading.Monitor.Exit(qm());
+            System.Threading.Monitor.Exit(GetLockObject());
             result = true;
         }
         return result;
@@ -1715,13 +1715,13 @@ internal unsafe partial class Module1 {
     }
 
     /// <summary>
-    /// Decrements the nesting depth and tears the lock down through qn only at zero.
+    /// Decrements the nesting depth and tears the lock down through FreeLockHandle only at zero.
     /// </summary>
     [System.Diagnostics.DebuggerStepThrough]
     internal static void ReleaseLock() {
         lockDepth--;
         if (lockDepth == 0) {
-            qn();
+            FreeLockHandle();
         }
     }
 
@@ -1735,9 +1735,9 @@ internal unsafe partial class Module1 {
         int result = 0;
         if (EnsureLock() == flag) {
             System.IntPtr handle = System.Runtime.InteropServices.Marshal.AllocHGlobal(128);
-            ep = (delegate*<void>*)_encode_pointer(handle.ToPointer());
-            eq = ep;
-            eo = 32u;
+            __onexitbegin_m = (delegate*<void>*)_encode_pointer(handle.ToPointer());
+            __onexitend_m = __onexitbegin_m;
+            __exit_list_size = 32u;
             result = 1;
         }
         return result;
@@ -1788,20 +1788,20 @@ internal unsafe partial class Module1 {
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static bool pd() {
+    internal static bool IsDefaultDomain() {
         return System.AppDomain.CurrentDomain.IsDefaultAppDomain();
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static bool pe() {
+    internal static bool ManagedCodeMayRun() {
         return CanRunManagedCode();
     }
 
-    internal static void pg() {
+    internal static void RunDefaultDomainCallback() {
         KeepAliveCallback(null);
     }
 
-    internal static void px() {
+    internal static void RunNativeExitCallback() {
         NativeExitCallback(null);
     }
 
@@ -1809,16 +1809,16 @@ internal unsafe partial class Module1 {
     /// Native start-up runs once per process, before the per-domain initialisers that run on every
     /// load.
     /// </summary>
-    internal static void pu(b.LanguageSupport* i) {
+    internal static void RunInitializers(b.LanguageSupport* i) {
         if (ShouldInitialize()) {
             InitializeDefaultAppDomain(i);
             __native_startup_state = (__enative_startup_state)1;
             _initatexit_m();
             RunRawDllMainAttach();
             __native_startup_state = (__enative_startup_state)2;
-            dv = true;
-            dx = true;
-            eb = true;
+            defaultDomainStarted = true;
+            nativeStarted = true;
+            startedCrt = true;
         }
         ResetExitHook();
         ResetExitInProgress();
@@ -1834,15 +1834,15 @@ internal unsafe partial class Module1 {
 
     /// <summary>
     /// Appends f, encoded, to the process exit list: 0, or -1 when the list does not exist or its
-    /// eo * 4 bytes hold no further entry.
+    /// __exit_list_size * 4 bytes hold no further entry.
     /// </summary>
     internal static int _atexit_m(delegate*<void> f) {
         int result = -1;
         EnterLock();
-        void** end = (void**)_decode_pointer(eq);
-        if (eo != 0 && (nint)(end + 1) <= (nint)_decode_pointer(ep) + eo * 4) {
+        void** end = (void**)_decode_pointer(__onexitend_m);
+        if (__exit_list_size != 0 && (nint)(end + 1) <= (nint)_decode_pointer(__onexitbegin_m) + __exit_list_size * 4) {
             *end = _encode_pointer(f);
-            eq = _encode_pointer(end + 1);
+            __onexitend_m = _encode_pointer(end + 1);
             result = 0;
         }
         ExitLock();
@@ -1850,7 +1850,7 @@ internal unsafe partial class Module1 {
     }
 
     internal static void _exit_callback() {
-        RunExitList(ref eo, ep, eq);
+        RunExitList(ref __exit_list_size, __onexitbegin_m, __onexitend_m);
     }
 
     internal static void _app_exit_callback() {
@@ -1874,16 +1874,16 @@ internal unsafe partial class Module1 {
         }
     }
 
-    internal static object qm() {
+    internal static object GetLockObject() {
         System.ValueType handle = GetLockHandle();
         return handle == null ? null : ((System.Runtime.InteropServices.GCHandle)handle).Target;
     }
 
-    internal static void ql(object value) {
+    internal static void SetLockObject(object value) {
         lockHandle = System.Runtime.InteropServices.GCHandle.ToIntPtr(System.Runtime.InteropServices.GCHandle.Alloc(value)).ToPointer();
     }
 
-    internal static void qn() {
+    internal static void FreeLockHandle() {
         ((System.Runtime.InteropServices.GCHandle)GetLockHandle()).Free();
         lockHandle = null;
     }
@@ -1892,41 +1892,41 @@ internal unsafe partial class Module1 {
         return new System.Text.RegularExpressions.Regex(new string(s));
     }
 
-    internal static System.Text.RegularExpressions.Regex im(char* s, int opt) {
+    internal static System.Text.RegularExpressions.Regex NewRegexWithOptions(char* s, int opt) {
         return new System.Text.RegularExpressions.Regex(new string(s), (System.Text.RegularExpressions.RegexOptions)opt);
     }
 
-    internal static PointerAssigner* ko(PointerAssigner* destination, PointerAssigner* source) {
+    internal static PointerAssigner* AssignStringAllocator(PointerAssigner* destination, PointerAssigner* source) {
         *destination = *source;
         return destination;
     }
 
-    internal static PointerMover* la(PointerMover* destination, PointerMover* source) {
+    internal static PointerMover* AssignIntAllocator(PointerMover* destination, PointerMover* source) {
         *destination = *source;
         return destination;
     }
 
-    internal static ATL.g* mh(uint _Count, int __unnamed001) {
+    internal static ATL.g* AllocateStringStorage(uint _Count, int __unnamed001) {
         return (ATL.g*)@new(_Count * 4);
     }
 
-    internal static int* mj(uint _Count, int __unnamed001) {
+    internal static int* AllocateIntStorage(uint _Count, int __unnamed001) {
         return (int*)@new(_Count * 4);
     }
 
-    internal static std._Aux_cont* ms(uint _Count, int __unnamed001) {
+    internal static std._Aux_cont* AllocateAuxStorage(uint _Count, int __unnamed001) {
         return (std._Aux_cont*)@new(_Count * 4);
     }
 
-    internal static void km() {
+    internal static void ThrowStringVectorTooLong() {
         throw new System.ArgumentException("vector<T> too long");
     }
 
-    internal static void ky() {
+    internal static void ThrowIntVectorTooLong() {
         throw new System.ArgumentException("vector<T> too long");
     }
 
-    internal static void mg(ATL.g* _First, uint _Count, ATL.g* _Val, PointerAssigner* _Al) {
+    internal static void ConstructStrings(ATL.g* _First, uint _Count, ATL.g* _Val, PointerAssigner* _Al) {
         while (_Count > 0) {
             _Count--;
             ConstructStringAt(_Al, _First, _Val);
@@ -1934,14 +1934,14 @@ internal unsafe partial class Module1 {
         }
     }
 
-    internal static void oc(ATL.g* _Ptr, ATL.g* _Val) {
+    internal static void ConstructStringInPlace(ATL.g* _Ptr, ATL.g* _Val) {
         ConstructString((ATL.g*)@new(4u, (void*)_Ptr), _Val);
     }
 
     /// <summary>
     /// Copy-constructs [_First, _Last) at _Dest and returns the end of the new strings.
     /// </summary>
-    internal static ATL.g* of(ATL.g* _First, ATL.g* _Last, ATL.g* _Dest, PointerAssigner* _Al) {
+    internal static ATL.g* CopyConstructStrings(ATL.g* _First, ATL.g* _Last, ATL.g* _Dest, PointerAssigner* _Al) {
         while (_First != _Last) {
             ConstructStringAt(_Al, _Dest, _First);
             _First = (ATL.g*)((nint)_First + 4);
@@ -1950,47 +1950,47 @@ internal unsafe partial class Module1 {
         return _Dest;
     }
 
-    internal static void mi(int* _First, uint _Count, int* _Val, PointerMover* _Al) {
+    internal static void UninitFillInts(int* _First, uint _Count, int* _Val, PointerMover* _Al) {
         FillInts(_First, _Count, _Val, _Al, IntPointerCategory(&_First, &_First), default(std._Range_checked_iterator_tag));
     }
 
-    internal static void nz(int* _First, uint _Count, int* _Val) {
+    internal static void UncheckedFillInts(int* _First, uint _Count, int* _Val) {
         FillIntCount(_First, _Count, _Val, default(std._Range_checked_iterator_tag));
     }
 
-    internal static int* oi(int* _First, int* _Last, int* _Dest, PointerMover* _Al) {
+    internal static int* CopyConstructInts(int* _First, int* _Last, int* _Dest, PointerMover* _Al) {
         return CopyIntsForward(_First, _Last, _Dest, _Al, IntPointerCategory(&_First, &_Dest), default(std._Range_checked_iterator_tag));
     }
 
-    internal static void jw(ATL.g* _First, ATL.g* _Last, PointerAssigner* _Al) {
+    internal static void DestroyStringElements(ATL.g* _First, ATL.g* _Last, PointerAssigner* _Al) {
         DestroyStrings(_First, _Last, _Al, StringPointerCategory(&_First, &_First));
     }
 
-    internal static void jx(int* _First, int* _Last, PointerMover* _Al) {
+    internal static void DestroyIntElements(int* _First, int* _Last, PointerMover* _Al) {
         DestroyInts(_First, _Last, _Al, IntPointerCategory(&_First, &_First));
     }
 
-    internal static ATL.g* mu(std.ac _First, std.ac _Last, ATL.g* _Dest, PointerAssigner* _Al) {
+    internal static ATL.g* UninitMoveStringConstRange(std.ac _First, std.ac _Last, ATL.g* _Dest, PointerAssigner* _Al) {
         return UninitCopyStrings(CheckedStringConstBase(&_First), CheckedStringConstBase(&_Last), _Dest, _Al, StringMoveCategory(&_Dest), default(std._Range_checked_iterator_tag));
     }
 
-    internal static ATL.g* mv(std.ad _First, std.ad _Last, ATL.g* _Dest, PointerAssigner* _Al) {
+    internal static ATL.g* UninitMoveStringRange(std.ad _First, std.ad _Last, ATL.g* _Dest, PointerAssigner* _Al) {
         return UninitCopyStrings(CheckedStringBase(&_First), CheckedStringBase(&_Last), _Dest, _Al, StringMoveCategory(&_Dest), default(std._Range_checked_iterator_tag));
     }
 
-    internal static int* mw(std.ae _First, std.ae _Last, int* _Dest, PointerMover* _Al) {
+    internal static int* UninitMoveIntConstRange(std.ae _First, std.ae _Last, int* _Dest, PointerMover* _Al) {
         return UninitCopyInts(CheckedIntConstBase(&_First), CheckedIntConstBase(&_Last), _Dest, _Al, IntMoveCategory(&_Dest), default(std._Range_checked_iterator_tag));
     }
 
-    internal static int* mx(std.af _First, std.af _Last, int* _Dest, PointerMover* _Al) {
+    internal static int* UninitMoveIntRange(std.af _First, std.af _Last, int* _Dest, PointerMover* _Al) {
         return UninitCopyInts(CheckedIntBase(&_First), CheckedIntBase(&_Last), _Dest, _Al, IntMoveCategory(&_Dest), default(std._Range_checked_iterator_tag));
     }
 
-    internal static ATL.g* na(ATL.g* _First, ATL.g* _Last, ATL.g* _Dest, PointerAssigner* _Al) {
+    internal static ATL.g* UninitMoveStrings(ATL.g* _First, ATL.g* _Last, ATL.g* _Dest, PointerAssigner* _Al) {
         return UninitCopyStrings(UncheckedStringBase(&_First), UncheckedStringBase(&_Last), _Dest, _Al, StringMoveCategory(&_Dest), default(std._Range_checked_iterator_tag));
     }
 
-    internal static int* ng(int* _First, int* _Last, int* _Dest, PointerMover* _Al) {
+    internal static int* UninitMoveInts(int* _First, int* _Last, int* _Dest, PointerMover* _Al) {
         return UninitCopyInts(UncheckedIntBase(&_First), UncheckedIntBase(&_Last), _Dest, _Al, IntMoveCategory(&_Dest), default(std._Range_checked_iterator_tag));
     }
 
@@ -1998,16 +1998,16 @@ internal unsafe partial class Module1 {
     /// The container that the iterator belongs to: the owner of the _Aux_cont whose address the
     /// iterator holds.
     /// </summary>
-    internal static std._Container_base_aux* ge(std._Iterator_base_aux* i) {
+    internal static std._Container_base_aux* GetIteratorContainer(std._Iterator_base_aux* i) {
         return GetAuxContainerOwner((std._Aux_cont*)*(int*)i);
     }
 
-    internal static void jm(std.ak* i) {
+    internal static void ReleaseStringAuxContainer(std.ak* i) {
         DeallocateAuxContainers((std.an*)((nint)i + 4), (std._Aux_cont*)*(int*)i, 1u);
         *(int*)i = 0;
     }
 
-    internal static void jo(std.al* i) {
+    internal static void ReleaseIntAuxContainer(std.al* i) {
         DeallocateAuxContainers((std.an*)((nint)i + 4), (std._Aux_cont*)*(int*)i, 1u);
         *(int*)i = 0;
     }

@@ -58,7 +58,7 @@ public unsafe class StartupTests
     public void CleanupAfterFailureTearsDownOnlyWhenTheLastLoadGoes()
     {
         Module1.Main();
-        System.Threading.Interlocked.Increment(ref Module1.dy);
+        System.Threading.Interlocked.Increment(ref Module1.loadCount);
         int detaches = Mfc.RawDllMainDetaches;
 
         Module1.CleanupAfterFailure(null, new Exception());

@@ -6,13 +6,14 @@ namespace std
     internal struct PointerAssigner
     {
         /// <summary>
-        /// Both pointers must address live native instances; all copying is done by Module1.ko, so
-        /// what is copied and whether source stays valid depend on that routine.
+        /// Both pointers must address live native instances; all copying is done by
+        /// Module1.AssignStringAllocator, so what is copied and whether source stays valid depend on
+        /// that routine.
         /// </summary>
         [System.Runtime.CompilerServices.SpecialName]
         public unsafe static void AssignFrom(PointerAssigner* destination, PointerAssigner* source)
         {
-            Module1.ko(destination, source);
+            Module1.AssignStringAllocator(destination, source);
         }
     }
 
@@ -24,8 +25,8 @@ namespace std
         [System.Runtime.CompilerServices.SpecialName]
         public unsafe static void MoveFrom(PointerMover* destination, PointerMover* source)
         {
-            // Module1.la owns the transfer.
-            Module1.la(destination, source);
+            // Module1.AssignIntAllocator owns the transfer.
+            Module1.AssignIntAllocator(destination, source);
         }
     }
 
