@@ -420,13 +420,11 @@ internal unsafe partial class Module1 {
     /// chained assignment.
     /// </summary>
     internal static HandleSlot* CopyHandleTarget(HandleSlot* i, HandleSlot* r) {
-        object value = null;
-        value = GetHandleTarget(r);
-        HandleSlot* result = i;
+        object value = GetHandleTarget(r);
         System.IntPtr handle = new System.IntPtr(*(int*)i);
         System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)handle;
         gCHandle.Target = value;
-        return result;
+        return i;
     }
 
     /// <summary>
@@ -485,12 +483,12 @@ internal unsafe partial class Module1 {
     /// </summary>
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static bool SameContainer(std._Iterator_base_aux* i, std._Iterator_base_aux* _Other) {
-        return *(int*)i == *(int*)_Other ? true : false;
+        return *(int*)i == *(int*)_Other;
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static bool HasContainer(std._Iterator_base_aux* i) {
-        return *(int*)i != 0 ? true : false;
+        return *(int*)i != 0;
     }
 
     /// <summary>
@@ -748,7 +746,7 @@ internal unsafe partial class Module1 {
     /// </summary>
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static bool StringsDiffer(ATL.g* str1, ATL.g* str2) {
-        return CompareString(str1, GetStringBuffer((ATL.aa*)str2)) != 0 ? true : false;
+        return CompareString(str1, GetStringBuffer((ATL.aa*)str2)) != 0;
     }
 
     /// <summary>
@@ -1455,14 +1453,14 @@ internal unsafe partial class Module1 {
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static bool CanRunManagedCode() {
         bool result;
-        if ((byte)((__native_dllmain_reason == uint.MaxValue) ? 0u : 1u) == 0) {
+        if (__native_dllmain_reason == uint.MaxValue) {
             result = true;
         }
-        else if ((byte)((__native_vcclrit_reason == uint.MaxValue) ? 0u : 1u) != 0) {
+        else if (__native_vcclrit_reason != uint.MaxValue) {
             result = true;
         }
         else {
-            result = (byte)((__native_dllmain_reason != 1u && __native_dllmain_reason != 0u) ? 1u : 0u) != 0;
+            result = __native_dllmain_reason != 1u && __native_dllmain_reason != 0u;
         }
         return result;
     }
@@ -1477,7 +1475,7 @@ internal unsafe partial class Module1 {
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static bool ShouldInitialize() {
-        return (byte)((IsDefaultDomain() && !defaultDomainStarted || ManagedCodeMayRun() && !nativeStarted && (int)__native_startup_state == 0) ? 1u : 0u) != 0;
+        return IsDefaultDomain() && !defaultDomainStarted || ManagedCodeMayRun() && !nativeStarted && __native_startup_state == __enative_startup_state.__uninitialized;
     }
 
     internal static void ResetExitHook() {
@@ -1493,19 +1491,19 @@ internal unsafe partial class Module1 {
     }
 
     internal static void ResetRegistrationProgress() {
-        registrationProgress = (b.Progress.State)0;
+        registrationProgress = b.Progress.State.NotStarted;
     }
 
     internal static void ResetUnloadProgress() {
-        unloadProgress = (b.Progress.State)0;
+        unloadProgress = b.Progress.State.NotStarted;
     }
 
     internal static void ResetShutdownProgress() {
-        shutdownProgress = (b.Progress.State)0;
+        shutdownProgress = b.Progress.State.NotStarted;
     }
 
     internal static void ResetStartupProgress() {
-        startupProgress = (b.Progress.State)0;
+        startupProgress = b.Progress.State.NotStarted;
     }
 
     internal static void InitializeDefaultAppDomain(b.LanguageSupport* i) {
@@ -1532,7 +1530,7 @@ internal unsafe partial class Module1 {
         defaultDomainStarted = false;
         if (startedCrt) {
             _cexit();
-            __native_startup_state = (__enative_startup_state)0;
+            __native_startup_state = __enative_startup_state.__uninitialized;
             startedCrt = false;
         }
         nativeStarted = false;
@@ -1666,7 +1664,7 @@ internal unsafe partial class Module1 {
     [System.Diagnostics.DebuggerStepThrough]
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static bool IsLockInitialized() {
-        return (byte)((GetLockObject() != null) ? 1u : 0u) != 0;
+        return GetLockObject() != null;
     }
 
     /// <summary>
@@ -1731,11 +1729,10 @@ internal unsafe partial class Module1 {
     /// </summary>
     [System.Diagnostics.DebuggerStepThrough]
     internal static int _initatexit_m() {
-        bool flag = true;
         int result = 0;
-        if (EnsureLock() == flag) {
+        if (EnsureLock()) {
             System.IntPtr handle = System.Runtime.InteropServices.Marshal.AllocHGlobal(128);
-            __onexitbegin_m = (delegate*<void>*)_encode_pointer(handle.ToPointer());
+            __onexitbegin_m = _encode_pointer(handle.ToPointer());
             __onexitend_m = __onexitbegin_m;
             __exit_list_size = 32u;
             result = 1;
@@ -1749,10 +1746,9 @@ internal unsafe partial class Module1 {
     /// </summary>
     [System.Diagnostics.DebuggerStepThrough]
     internal static int _initatexit_app_domain() {
-        bool flag = true;
-        if (EnsureLock() == flag) {
+        if (EnsureLock()) {
             System.IntPtr handle = System.Runtime.InteropServices.Marshal.AllocHGlobal(128);
-            __onexitbegin_app_domain = (delegate*<void>*)_encode_pointer(handle.ToPointer());
+            __onexitbegin_app_domain = _encode_pointer(handle.ToPointer());
             __onexitend_app_domain = __onexitbegin_app_domain;
             __exit_list_size_app_domain = 32u;
         }
@@ -1812,10 +1808,10 @@ internal unsafe partial class Module1 {
     internal static void RunInitializers(b.LanguageSupport* i) {
         if (ShouldInitialize()) {
             InitializeDefaultAppDomain(i);
-            __native_startup_state = (__enative_startup_state)1;
+            __native_startup_state = __enative_startup_state.__initializing;
             _initatexit_m();
             RunRawDllMainAttach();
-            __native_startup_state = (__enative_startup_state)2;
+            __native_startup_state = __enative_startup_state.__initialized;
             defaultDomainStarted = true;
             nativeStarted = true;
             startedCrt = true;

@@ -21,12 +21,12 @@ public unsafe class StartupTests
         int attaches = Mfc.RawDllMainAttaches, detaches = Mfc.RawDllMainDetaches;
         Assert.Equal(0, Module1.Main());
         Assert.Equal(attaches + 1, Mfc.RawDllMainAttaches);
-        Assert.Equal((__enative_startup_state)2, Module1.__native_startup_state);
+        Assert.Equal(__enative_startup_state.__initialized, Module1.__native_startup_state);
         Assert.True(Module1.IsLockInitialized());
 
         Module1.OnDomainUnload(null, EventArgs.Empty);
         Assert.Equal(detaches + 1, Mfc.RawDllMainDetaches);
-        Assert.Equal((__enative_startup_state)0, Module1.__native_startup_state);
+        Assert.Equal(__enative_startup_state.__uninitialized, Module1.__native_startup_state);
         Assert.False(Module1.IsLockInitialized());
         Assert.Equal(0, Module1.lockDepth);
 
@@ -63,11 +63,11 @@ public unsafe class StartupTests
 
         Module1.CleanupAfterFailure(null, new Exception());
         Assert.Equal(detaches, Mfc.RawDllMainDetaches);
-        Assert.Equal((__enative_startup_state)2, Module1.__native_startup_state);
+        Assert.Equal(__enative_startup_state.__initialized, Module1.__native_startup_state);
 
         Module1.CleanupAfterFailure(null, new Exception());
         Assert.Equal(detaches + 1, Mfc.RawDllMainDetaches);
-        Assert.Equal((__enative_startup_state)0, Module1.__native_startup_state);
+        Assert.Equal(__enative_startup_state.__uninitialized, Module1.__native_startup_state);
         Assert.False(Module1.IsLockInitialized());
     }
 
