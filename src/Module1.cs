@@ -865,16 +865,16 @@ internal unsafe partial class Module1 {
             result = false;
         }
         else {
-            // A request above the maximum calls ThrowStringVectorTooLong and never allocates here.
+            // A request above the maximum calls ThrowVectorTooLong and never allocates here.
             if (StringVectorMaxSize(i) < _Capacity) {
-                ThrowStringVectorTooLong();
+                ThrowVectorTooLong();
             }
             else {
                 *(int*)((nint)i + 12) = (int)AllocateStrings((PointerAssigner*)((nint)i + 8), _Capacity);
                 *(int*)((nint)i + 16) = *(int*)((nint)i + 12);
                 *(int*)((nint)i + 20) = *(int*)((nint)i + 12) + (int)_Capacity * 4;
             }
-            // Also reached after ThrowStringVectorTooLong returns, so true does not by itself prove
+            // Also reached after ThrowVectorTooLong returns, so true does not by itself prove
             // storage was allocated.
             result = true;
         }
@@ -937,7 +937,7 @@ internal unsafe partial class Module1 {
 
     /// <summary>
     /// Same rule as StringVectorBuy: the pointers are cleared first, zero capacity returns false,
-    /// over-maximum calls ThrowIntVectorTooLong.
+    /// over-maximum calls ThrowVectorTooLong.
     /// </summary>
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static bool IntVectorBuy(std.ah* i, uint _Capacity) {
@@ -950,7 +950,7 @@ internal unsafe partial class Module1 {
         }
         else {
             if (IntVectorMaxSize(i) < _Capacity) {
-                ThrowIntVectorTooLong();
+                ThrowVectorTooLong();
             }
             else {
                 *(int*)((nint)i + 12) = (int)AllocateInts((PointerMover*)((nint)i + 8), _Capacity);
@@ -1475,7 +1475,7 @@ internal unsafe partial class Module1 {
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static bool ShouldInitialize() {
-        return IsDefaultDomain() && !defaultDomainStarted || ManagedCodeMayRun() && !nativeStarted && __native_startup_state == __enative_startup_state.__uninitialized;
+        return IsDefaultDomain() && !defaultDomainStarted || CanRunManagedCode() && !nativeStarted && __native_startup_state == __enative_startup_state.__uninitialized;
     }
 
     internal static void ResetExitHook() {
@@ -1508,7 +1508,7 @@ internal unsafe partial class Module1 {
 
     internal static void InitializeDefaultAppDomain(b.LanguageSupport* i) {
         SetSlotMessage((NativeHandleSlot*)i, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
-        RunDefaultDomainCallback();
+        KeepAliveCallback(null);
     }
 
     [System.Diagnostics.DebuggerStepThrough]
@@ -1545,12 +1545,12 @@ internal unsafe partial class Module1 {
     [System.Runtime.ConstrainedExecution.PrePrepareMethod]
     internal static void OnDomainUnload(object source, System.EventArgs arguments) {
         if (exitHookRegistered != 0 && System.Threading.Interlocked.Exchange(ref exitInProgress, 1) == 0) {
-            // Only the caller that brings loadCount to zero runs RunNativeExitCallback, so the final
+            // Only the caller that brings loadCount to zero runs NativeExitCallback, so the final
             // teardown happens once even with several loads.
             bool flag = System.Threading.Interlocked.Decrement(ref loadCount) == 0;
             _app_exit_callback();
             if (flag) {
-                RunNativeExitCallback();
+                NativeExitCallback(null);
             }
         }
     }
@@ -1566,7 +1566,7 @@ internal unsafe partial class Module1 {
             bool flag = System.Threading.Interlocked.Decrement(ref loadCount) == 0;
             RunAppExitCallback();
             if (flag) {
-                RunNativeExitCallback();
+                NativeExitCallback(null);
             }
         }
         catch (System.Exception ex) {
@@ -1788,19 +1788,6 @@ internal unsafe partial class Module1 {
         return System.AppDomain.CurrentDomain.IsDefaultAppDomain();
     }
 
-    [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static bool ManagedCodeMayRun() {
-        return CanRunManagedCode();
-    }
-
-    internal static void RunDefaultDomainCallback() {
-        KeepAliveCallback(null);
-    }
-
-    internal static void RunNativeExitCallback() {
-        NativeExitCallback(null);
-    }
-
     /// <summary>
     /// Native start-up runs once per process, before the per-domain initialisers that run on every
     /// load.
@@ -1914,11 +1901,7 @@ internal unsafe partial class Module1 {
         return (std._Aux_cont*)@new(_Count * 4);
     }
 
-    internal static void ThrowStringVectorTooLong() {
-        throw new System.ArgumentException("vector<T> too long");
-    }
-
-    internal static void ThrowIntVectorTooLong() {
+    internal static void ThrowVectorTooLong() {
         throw new System.ArgumentException("vector<T> too long");
     }
 
